@@ -1,0 +1,9 @@
+namespace Analytics.Events.FVC
+{
+    public class DefaultCardPaymentLinkGeneratedEvent : IEvent
+    {
+        public DefaultCardPaymentLinkGeneratedEvent()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Analytics.Events.FVC
+{
+    public class FeedbackBannerClosedEvent : IEvent
+    {
+        public FeedbackBannerClosedEvent()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Analytics.Events.FVC
+{
+    public class GiraffeMp3PackFastSpringClickEvent : IEvent
+    {
+        public GiraffeMp3PackFastSpringClickEvent()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Analytics.Events.FVC
+{
+    public class GiraffeMp3PackPayPalClickEvent : IEvent
+    {
+        public GiraffeMp3PackPayPalClickEvent()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Analytics.Events.FVC
+{
+    public class GiraffeRemoveBrandingFastSpringClickEvent : IEvent
+    {
+        public GiraffeRemoveBrandingFastSpringClickEvent()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Analytics.Events.FVC
+{
+    public class GiraffeRemoveBrandingPayPalClickEvent : IEvent
+    {
+        public GiraffeRemoveBrandingPayPalClickEvent()
+        {
+        }
+    }
+}

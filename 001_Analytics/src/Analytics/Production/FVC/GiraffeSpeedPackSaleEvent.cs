@@ -1,0 +1,12 @@
+namespace Analytics.Events.FVC
+{
+    public class GiraffeSpeedPackSaleEvent : IEvent
+    {
+        public string CodePaymentSystem { get; }
+
+        public GiraffeSpeedPackSaleEvent(string codePaymentSystem)
+        {
+            CodePaymentSystem = codePaymentSystem;
+        }
+    }
+}

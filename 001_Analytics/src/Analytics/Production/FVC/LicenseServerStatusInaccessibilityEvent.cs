@@ -1,0 +1,8 @@
+namespace Analytics.Events.FVC
+{
+    public class LicenseServerStatusInaccessibilityEvent : IEvent
+    {
+        public LicenseServerStatusInaccessibilityEvent()
+        { }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Analytics.Events.FVC
+{
+    public class MegaPackAdvertisingShow : IDelayedEvent, IEvent
+    {
+        public bool NeedToSend { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Analytics.Events.FVC
+{
+    public class Mp3PackFastSpringOneYearClickEvent : IEvent
+    {
+        public Mp3PackFastSpringOneYearClickEvent()
+        { }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Analytics.Events.FVC
+{
+    public class Mp3PackFastSpringUnlimitedClickEvent : IEvent
+    {
+        public Mp3PackFastSpringUnlimitedClickEvent()
+        {}
+    }
+}

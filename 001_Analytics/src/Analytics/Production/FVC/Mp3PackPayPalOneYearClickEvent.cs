@@ -1,0 +1,9 @@
+namespace Analytics.Events.FVC
+{
+    public class Mp3PackPayPalOneYearClickEvent : IEvent
+    {
+        public Mp3PackPayPalOneYearClickEvent()
+        {
+        }
+    }
+}

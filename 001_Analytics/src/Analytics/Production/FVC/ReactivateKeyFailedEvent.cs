@@ -1,0 +1,9 @@
+namespace Analytics.Events.FVC
+{
+    public class ReactivateKeyFailedEvent : IEvent
+    {
+        public ReactivateKeyFailedEvent()
+        {
+        }
+    }
+}

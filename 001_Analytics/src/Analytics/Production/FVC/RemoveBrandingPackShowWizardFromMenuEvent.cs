@@ -1,0 +1,29 @@
+using System;
+using System.Collections.Generic;
+
+namespace Analytics.Events.FVC
+{
+    public class RemoveBrandingPackShowWizardFromMenuEvent : IEvent, IWizardSessionId
+    {
+        public RemoveBrandingPackShowWizardFromMenuEvent(Guid wizardSessionId)
+        {
+            WizardSessionId = wizardSessionId;
+        }
+
+        public Guid WizardSessionId { get; }
+
+        public override bool Equals(object obj)
+        {
+            RemoveBrandingPackShowWizardFromMenuEvent e;
+            if ((e = obj as RemoveBrandingPackShowWizardFromMenuEvent) != null)
+                return WizardSessionId.Equals(e.WizardSessionId);
+
+            return false;
+        }
+
+        public override int GetHashCode()
+        {
+            return -1268064950 + EqualityComparer<Guid>.Default.GetHashCode(WizardSessionId);
+        }
+    }
+}

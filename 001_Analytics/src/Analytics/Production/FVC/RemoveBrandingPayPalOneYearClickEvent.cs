@@ -1,0 +1,12 @@
+namespace Analytics.Events.FVC
+{
+    public class RemoveBrandingPayPalOneYearClickEvent : IEvent
+    {
+        public RemoveBrandingPayPalOneYearClickEvent(decimal price)
+        {
+            Price = price;
+        }
+
+        public decimal Price { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Analytics.Events.FVC
+{
+    public class ShareWithFriendsBannerShownEvent : IEvent
+    {
+        public ShareWithFriendsBannerShownEvent()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Analytics.Events.FVC
+{
+    public class SubtitlesPackBannerShowEvent : IEvent
+    {
+        public SubtitlesPackBannerShowEvent()
+        {
+        }
+    }
+}

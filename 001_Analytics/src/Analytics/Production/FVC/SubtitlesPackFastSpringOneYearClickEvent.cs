@@ -1,0 +1,9 @@
+namespace Analytics.Events.FVC
+{
+    public class SubtitlesPackFastSpringOneYearClickEvent : IEvent
+    {
+        public SubtitlesPackFastSpringOneYearClickEvent()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Analytics.Events.FVC
+{
+    public class SubtitlesPackPayPalOneYearClickEvent : IEvent
+    {
+        public SubtitlesPackPayPalOneYearClickEvent()
+        {
+        }
+    }
+}

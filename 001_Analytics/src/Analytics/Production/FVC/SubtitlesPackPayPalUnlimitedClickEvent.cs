@@ -1,0 +1,9 @@
+namespace Analytics.Events.FVC
+{
+    public class SubtitlesPackPayPalUnlimitedClickEvent : IEvent
+    {
+        public SubtitlesPackPayPalUnlimitedClickEvent()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Analytics.Events.FVC
+{
+    public class UnblockMp3PopupCloseEvent : IEvent
+    {
+        public UnblockMp3PopupCloseEvent()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Analytics.Events.FVC
+{
+    public class UnblockMp3PopupGetGoldPackClickEvent : IEvent
+    {
+        public UnblockMp3PopupGetGoldPackClickEvent()
+        {
+        }
+    }
+}

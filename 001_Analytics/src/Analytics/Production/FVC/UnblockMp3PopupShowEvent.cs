@@ -1,0 +1,9 @@
+namespace Analytics.Events.FVC
+{
+    public class UnblockMp3PopupShowEvent : IEvent
+    {
+        public UnblockMp3PopupShowEvent()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Analytics.Events.FVC
+{
+    public class WebPackPopupShowEvent : IEvent
+    {
+        public WebPackPopupShowEvent()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Analytics.Common
+{
+    public interface IPersistentStringStorage
+    {
+        void StateSafeAppend(string value);
+        void StateSafeCommit();
+        void StateSafeRollback();    
+    }
+}

@@ -1,0 +1,11 @@
+namespace Analytics
+{
+    public interface IEvent
+    {
+    }
+
+    public interface IDelayedEvent : IEvent
+    {
+        bool NeedToSend { get; set; }
+    }
+}

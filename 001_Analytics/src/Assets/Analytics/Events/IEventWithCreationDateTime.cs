@@ -1,0 +1,9 @@
+using System;
+
+namespace Analytics.Events.FVC
+{
+    public interface IEventWithCreationDateTime
+    {
+        DateTime CreationDateTime { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Analytics.Events
+{
+    public interface IWizardSessionId
+    {
+        Guid WizardSessionId { get; }
+    }
+}

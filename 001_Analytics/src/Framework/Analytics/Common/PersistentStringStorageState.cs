@@ -1,0 +1,8 @@
+namespace Analytics.Common
+{
+    public enum PersistentStringStorageState
+    {
+        Consistent,
+        Inconsistent
+    }
+}

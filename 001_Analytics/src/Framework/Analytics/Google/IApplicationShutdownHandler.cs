@@ -1,0 +1,7 @@
+namespace Analytics.Google
+{
+    public interface IApplicationShutdownHandler
+    {
+        void HandleApplicationShutdown();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Analytics
+{
+    public interface IAnalytics
+    {
+        void HandleEvent(IEvent e);
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Analytics
+{
+    public interface IAnalyticsSender
+    {
+        Boolean Send(IEvent @event);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Analytics.UserBehaviour
+{
+    public interface IElapsedTimer
+    {
+        long GetElapsedMillis();
+    }
+}

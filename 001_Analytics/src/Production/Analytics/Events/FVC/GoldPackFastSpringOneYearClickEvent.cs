@@ -1,0 +1,9 @@
+namespace Analytics.Events.FVC
+{
+    public class GoldPackFastSpringOneYearClickEvent : CustomWatermarkTaggedEvent
+    {
+        public GoldPackFastSpringOneYearClickEvent(bool isCustomWatermark) : base(isCustomWatermark)
+        {
+        }
+    }
+}

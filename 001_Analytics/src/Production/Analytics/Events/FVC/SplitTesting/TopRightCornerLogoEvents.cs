@@ -1,0 +1,17 @@
+using SplitTesting;
+
+namespace Analytics.Events.FVC.SplitTests
+{
+	public class TopRightCornerLogoEvents
+	{
+        public class FirstStartEvent : IEvent
+        {
+            public FirstStartEvent(SplitTestGroup group)
+            {
+                Group = group;
+            }
+
+            public SplitTestGroup Group { get; }
+        }
+    }
+}

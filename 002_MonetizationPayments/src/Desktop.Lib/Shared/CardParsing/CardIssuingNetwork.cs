@@ -1,0 +1,12 @@
+namespace Monetization.Payments.Stripe.CardParsing
+{
+    public enum CardIssuingNetwork
+    {
+        Default,
+        Visa,
+        VisaElectron,
+        AmericanExpress,
+        Maestro,
+        Mastercard,        
+    }
+}

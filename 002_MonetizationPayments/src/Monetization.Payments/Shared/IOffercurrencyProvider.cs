@@ -1,0 +1,7 @@
+namespace Monetization.Payments
+{
+    public interface IOfferCurrencyProvider
+    {
+        Currency GetCurrency();
+    }
+}

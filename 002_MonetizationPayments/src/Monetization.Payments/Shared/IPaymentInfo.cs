@@ -1,0 +1,11 @@
+using System;
+
+namespace Monetization.Payments
+{
+    public interface IPaymentInfo
+    {
+        Guid PaymentSessionId { get; }
+
+        IOffer Offer { get; }
+    }
+}

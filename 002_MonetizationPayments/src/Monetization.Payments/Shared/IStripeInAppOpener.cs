@@ -1,0 +1,7 @@
+namespace Monetization.Payments
+{
+    public interface IStripeInAppOpener
+    {
+        void OpenInApp(IPaymentInfo paymentInfo);
+    }
+}

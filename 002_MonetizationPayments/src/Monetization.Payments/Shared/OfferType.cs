@@ -1,0 +1,12 @@
+namespace Monetization.Payments
+{
+    public enum OfferType
+    {
+        OneYear,
+        Unlimited,
+        SubscriptionWeek,
+        SubscriptionMonth,
+        SubscriptionSixMonths,
+        Trial,
+    }
+}

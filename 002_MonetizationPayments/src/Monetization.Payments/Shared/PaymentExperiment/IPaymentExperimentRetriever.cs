@@ -1,0 +1,7 @@
+namespace Monetization.Payments.PaymentExperiment
+{
+    public interface IPaymentExperimentRetriever
+    {
+        PaymentExperiment GetExperiment(string productName, decimal paymentAmount, string country, string referrer);
+    }
+}

@@ -1,0 +1,9 @@
+namespace Monetization.Payments.PriceProvidersInterfaces
+{
+    public interface ICrossedOutSubscriptionPricesProvider
+    {
+        decimal GetCrossedOutShortPeriodPrice();
+        decimal GetCrossedOutLongPeriodPrice();
+        decimal GetCrossedOutUnlimitedPeriodPrice();
+    }
+}

@@ -1,0 +1,8 @@
+namespace Monetization.Payments.PriceProvidersInterfaces
+{
+    public interface IDiscountPriceProvider
+    {
+        decimal GetDiscountPrice();
+        int GetDiscount();
+    }
+}

@@ -1,0 +1,8 @@
+namespace Monetization.Payments.PriceProvidersInterfaces
+{
+    public interface ISingleDiscountPriceProvider
+    {
+        decimal GetPriceWithDiscount();
+        decimal GetPriceWithoutDiscount();
+    }
+}

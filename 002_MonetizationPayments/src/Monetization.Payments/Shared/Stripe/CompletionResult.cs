@@ -1,0 +1,9 @@
+namespace Monetization.Payments.Stripe
+{
+    public enum CompletionResult
+    {
+        Success,
+        StripeError,
+        Error
+    }
+}

@@ -1,0 +1,13 @@
+namespace Monetization.Payments.Stripe
+{
+    public enum StripeOperationStatus
+    {
+        Success,
+        Fail,
+        CommonStripeError,
+        InvalidCardNumber,
+        InvalidCVC,
+        InvalidExpiryYear,
+        InvalidExpiryMonth,
+    }
+}

@@ -1,0 +1,10 @@
+using Newtonsoft.Json;
+
+namespace Monetization.Payments.Stripe
+{
+    public class ErrorResponse
+    {
+        [JsonProperty("error")]
+        public ErrorResponseDescription ErrorResponseDescription { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ProductUpdater.Tools
+{
+    public interface IPeephole
+    {
+        void WriteLine(string value);
+    }
+}

@@ -1,0 +1,9 @@
+using ProductUpdater.Services;
+
+namespace ProductUpdater
+{
+    public interface IRemotePricesGetter
+    {
+        string GetPrices();
+    }
+}

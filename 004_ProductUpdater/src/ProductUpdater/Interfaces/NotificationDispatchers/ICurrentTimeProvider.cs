@@ -1,0 +1,9 @@
+using System;
+
+namespace ProductUpdater.Services.NotificationDispatchers
+{
+    public interface ICurrentTimeProvider
+    {
+        DateTime GetCurrentDateTime();
+    }
+}

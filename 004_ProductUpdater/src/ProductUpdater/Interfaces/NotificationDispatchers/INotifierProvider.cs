@@ -1,0 +1,10 @@
+using System;
+
+namespace ProductUpdater.Services.NotificationDispatchers
+{
+    public interface INotifierProvider
+    {
+        INotifier GetNextNotifier();
+        void UpdateLastNotificationTime(DateTime lastNotificationTime);
+    }
+}

@@ -1,0 +1,9 @@
+namespace ProductUpdater.Model
+{
+    public interface ICounter
+    {
+        int Value { get; }
+
+        void Increase();
+    }
+}

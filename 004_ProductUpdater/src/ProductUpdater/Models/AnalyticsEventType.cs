@@ -1,0 +1,11 @@
+namespace ProductUpdater.Tools
+{
+    internal enum AnalyticsEventType
+    {
+        ShowFakeInMainWindow,
+
+        ClickFakeInMainWindow,
+
+        CloseFakeInMainWindow
+    }
+}

@@ -1,0 +1,9 @@
+namespace ProductUpdater.Services
+{
+    public enum NotificationType
+    {
+        Update = 0,
+
+        Offer = 1
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace ProductUpdater.Services
+{
+    public interface IPushNotificationManager
+    {
+        void Subscribe();
+
+        event Action<Notification> NotificationReceived;
+    }
+}

@@ -1,0 +1,9 @@
+using ProductUpdater.Views;
+
+namespace ProductUpdater.Services
+{
+    public interface IUnsubscribeOfferViewFactory
+    {
+        IView CreateOfferView();
+    }
+}
