@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Toggling.Experiments
+{
+    public interface IRemoteExperimentsProvider<T>
+    {
+        IEnumerable<IExperimentDistributionData<T>> GetDistributions(string[] experimentNames);
+    }
+}
