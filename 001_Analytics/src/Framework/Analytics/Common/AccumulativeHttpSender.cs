@@ -6,7 +6,7 @@ using Newtonsoft.Json;
 
 namespace Analytics.Common
 {
-    using Analytics.AnalyticsProperties;
+    using global::Analytics.AnalyticsProperties;
 
     public class AccumulativeHttpSender : IDisposable
     {

@@ -1,0 +1,7 @@
+namespace Analytics.Google.DSL
+{
+    public static class Build
+    {
+        public static GoogleAnalyticsContentBuilder HttpContentForGoogleAnalytics => new GoogleAnalyticsContentBuilder();
+    }
+}
