@@ -1,0 +1,7 @@
+namespace Common.Experiments.Tools
+{
+    public interface IExtendablePaymentParametersBuilder
+    {
+        void AppendExperimentInfo(PaymentExperimentInfo experimentInfo);
+    }
+}

@@ -1,0 +1,9 @@
+namespace Common.Monetization
+{
+    public interface IPaymentFactory
+    {
+        IWebPayment GetPayPalPayment();
+
+        IWebPayment GetCardWebPayment();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Monetization
+{
+    public interface IWebPayment
+    {
+        string GenerateLink();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Tools.AutonomousRemoteSettings
+{
+    public interface IAutonomousRemoteSettings
+    {
+        string Settings { get; }
+    }
+}

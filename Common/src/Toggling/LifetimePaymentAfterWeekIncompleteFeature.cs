@@ -1,0 +1,6 @@
+namespace Toggling
+{
+    public class LifetimePaymentAfterWeekIncompleteFeature : IIncompleteFeature
+    {
+    }
+}
