@@ -42,6 +42,8 @@ namespace ProductUpdater.Model
 
         public DateTime FvcInstallationTimeStamp => _fvc.InstallationTimestamp;
 
+        public decimal Price => _megaPackPricesProvider.GetOneYearPrice();
+
         public bool AlreadyDisplayed
         {
             get => _registryHelper.ReadBool(Registry.CurrentUser, RegistryPath, _alreadyDisplayedKeyName);
@@ -64,7 +66,7 @@ namespace ProductUpdater.Model
 
             var guid = Guid.NewGuid();
             var paymentService = new FastSpringSystem(new AsyncExecutor(), new Common.Tools.Web.UrlOpener(), new ProductUpdaterFastSpringLinkGenerator(), _webPaymentAnalyticsSender);
-            IOffer offer = new Offer(_megaPackPricesProvider.GetOneYearPrice(), Products.PackOf7, PackType.Mega, OfferType.Default, Currency.USD, _coupon);
+            IOffer offer = new Offer(_megaPackPricesProvider.GetOneYearPrice(), Products.MegaPackOneYear, PackType.Mega, OfferType.OneYear, Currency.Usd, _coupon);
             var paymentInfo = new PaymentInfo(guid, offer);
             paymentService.Pay(paymentInfo);
         }

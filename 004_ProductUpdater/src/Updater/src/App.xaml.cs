@@ -427,7 +427,7 @@ namespace ProductUpdater
 
             var senders = new List<IAnalyticsSender> { googleSender, realtimeSender };
 
-            this._analytics = new Analytics.Analytics(false, senders);
+            this._analytics = new global::Analytics.Analytics(false, senders);
         }
 
         private readonly List<object> _views = new List<object>();

@@ -18,5 +18,7 @@ namespace Common.Tools
         string GetValue(string name, string defaultValue);
 
         void SetValue(string name, string value);
+
+        string[] GetValueNames();
     }
 }

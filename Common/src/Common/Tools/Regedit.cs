@@ -34,6 +34,8 @@ namespace Common.Tools
 
             public void SetValue(string name, string value) => _key.SetValue(name, value);
 
+            public string[] GetValueNames() => _key?.GetValueNames() ?? new string[0];
+
             public void Dispose() => _key?.Dispose();
         }
     }

@@ -1,0 +1,8 @@
+namespace FmUpdater
+{
+    public enum AppType
+    {
+        Converter,
+        Downloader
+    }
+}

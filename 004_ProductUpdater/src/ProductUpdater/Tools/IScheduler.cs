@@ -1,0 +1,6 @@
+namespace ProductUpdater.Tools
+{
+    public interface IScheduler
+    {
+    }
+}

@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using ProductUpdater;
+using ProductUpdater.Services;
+using ProductUpdater.Services.NotificationDispatchers;
+using ProductUpdater.Tools;
+using Xunit;
+
+namespace Dravoto.Tests.ProductUpdater
+{
+    public class NotifierProviderTests : ICurrentTimeProvider, IPeephole
+    {
+        private DateTime _now = new DateTime(2026, 12, 10, 12, 0, 0);
+
+        public DateTime GetCurrentDateTime() => _now;
+
+        public void WriteLine(string value)
+        {
+        }
+
+        private class Notifier : INotifier
+        {
+            public DateTime LastNotificationTime { get; set; }
+            public DateTime LastNotificationPopupTimeProvidedByApplication { get; set; }
+            public DateTime LastNotificationPopupTimeProvidedByInstaller { get; set; }
+            public DateTime InstallationTimestamp { get; set; }
+            public bool IsReady { get; set; } = true;
+            public bool HasBeenDisplayed { get; set; }
+            public bool NotificationWasShownAfterUpdateOrInstallation { get; set; }
+            public bool ShouldSendStatistics { get; set; }
+            public NotificationType NotificationType { get; set; }
+
+            public void Notify()
+            {
+            }
+        }
+
+        [Fact]
+        public void ReadyNotifiersAreHandedOutInTurnOnceTheDelayHasPassed()
+        {
+            var converter = new Notifier();
+            var downloader = new Notifier();
+            var offer = new Notifier();
+            var provider = new NotifierProvider(new Settings(null), new List<INotifier> { converter, downloader, offer },
+                TimeSpan.FromHours(8), this, TimeSpan.FromMinutes(30), this);
+
+            Assert.Same(converter, provider.GetNextNotifier());
+            provider.UpdateLastNotificationTime(_now);
+
+            _now = _now.AddHours(8);
+            Assert.Null(provider.GetNextNotifier());
+            _now = _now.AddMinutes(30);
+            downloader.IsReady = false;
+            Assert.Same(offer, provider.GetNextNotifier());
+            Assert.Same(converter, provider.GetNextNotifier());
+
+            offer.LastNotificationPopupTimeProvidedByInstaller = _now.AddHours(-1);
+            Assert.Null(provider.GetNextNotifier());
+
+            _now = _now.AddDays(1);
+            converter.IsReady = offer.IsReady = false;
+            Assert.Null(provider.GetNextNotifier());
+        }
+    }
+}
