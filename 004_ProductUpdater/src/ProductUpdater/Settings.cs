@@ -28,6 +28,8 @@ namespace ProductUpdater
 
         public RealUpdateTraySettings RealUpdateTray { get; set; } = new RealUpdateTraySettings();
 
+        public UnsubscribeOfferSettings UnsubscribeOffer { get; set; } = new UnsubscribeOfferSettings();
+
         public class PushNotificationsSettings
         {
             public bool IsEnabled { get; set; }
@@ -43,6 +45,12 @@ namespace ProductUpdater
         public class RealUpdateTraySettings
         {
             public double CycleIntervalInHours { get; set; } = 24;
+        }
+
+        public class UnsubscribeOfferSettings
+        {
+            public int MaximumNumberOfDisplay { get; set; } = 3;
+            public int DelayBeforeFirstDisplayInMinutes { get; set; } = 10;
         }
     }
 }

@@ -43,6 +43,7 @@ namespace Dravoto.Tests.ProductUpdater
             Assert.Equal(35, settings.PushNotifications.LongPollingTimeoutInMinutes);
             Assert.Equal(30, settings.FakeUpdateTray.FakeUpdateTrayTimeShownInSec);
             Assert.Equal(24, settings.RealUpdateTray.CycleIntervalInHours);
+            Assert.Equal(3, settings.UnsubscribeOffer.MaximumNumberOfDisplay);
 
             foreach (var json in new[] { null, "", "not json" })
             {

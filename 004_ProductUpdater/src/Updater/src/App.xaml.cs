@@ -220,6 +220,40 @@ namespace ProductUpdater
 
             this._dispatcher = new NotificationDispatcher(this.Dispatcher, provider, firstNotificationDelay, delayBetweenNotifications, this._settings, peephole);
             this._dispatcher.Dispatch();
+
+            this.SetupUnsubscribeOffer(userId, environmentProvider, customHttpClient, peephole);
+        }
+
+        private void SetupUnsubscribeOffer(string userId, IEnvironmentProvider environmentProvider, Common.Tools.Web.IHttpClient httpClient, IPeephole peephole)
+        {
+            const string registryPath = @"Software\Dravoto";
+            var country = GeoIpDataGetter.Instance.CurrentCountry;
+            var currencyProvider = new CountryCurrencyProvider(country);
+            var builder = new PaymentParametersBuilder(
+                new CommonAnalyticsParameters
+                            {
+                                UserId = userId,
+                                Language = System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName,
+                                ShortAppName = @"Unsubscribe Offer",
+                                Country = country
+                            }, DateTime.Today);
+            var registryHelper = new RegistryHelper();
+
+            var unsubscribeOffer = new UnsubscribeOffer(
+                new UnsubscribeOfferViewFactory(),
+                new PeriodicSubscriptionsStateLoader(httpClient, environmentProvider, userId, TimeSpan.FromHours(1)),
+                currencyProvider,
+                new Kiosk(new WebPaymentAnalyticsSender(httpClient, builder, environmentProvider), currencyProvider),
+                this._analytics,
+                new ThreadDispatcher(this.Dispatcher),
+                new RegistryCounter(registryHelper, registryPath, @"UnsubscribeOfferDisplayCount"),
+                this._settings.UnsubscribeOffer.MaximumNumberOfDisplay,
+                new RegistryLastDisplayTimeInfoProvider(registryHelper, registryPath, @"UnsubscribeOfferLastDisplayTime"),
+                new RegistryLastKeyActivationInfoProvider(registryHelper),
+                new TaskSleeper(),
+                TimeSpan.FromMinutes(this._settings.UnsubscribeOffer.DelayBeforeFirstDisplayInMinutes),
+                peephole);
+            unsubscribeOffer.Run();
         }
 
         private static int GetGuidHash(Guid guid)
