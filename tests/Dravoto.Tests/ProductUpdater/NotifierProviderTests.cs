@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Threading;
+using System.Windows.Threading;
 using ProductUpdater;
 using ProductUpdater.Services;
 using ProductUpdater.Services.NotificationDispatchers;
@@ -30,9 +33,9 @@ namespace Dravoto.Tests.ProductUpdater
             public bool ShouldSendStatistics { get; set; }
             public NotificationType NotificationType { get; set; }
 
-            public void Notify()
-            {
-            }
+            public BlockingCollection<DateTime> Shown { get; } = new BlockingCollection<DateTime>();
+
+            public void Notify() => Shown.Add(DateTime.Now);
         }
 
         [Fact]
@@ -60,6 +63,33 @@ namespace Dravoto.Tests.ProductUpdater
             _now = _now.AddDays(1);
             converter.IsReady = offer.IsReady = false;
             Assert.Null(provider.GetNextNotifier());
+        }
+
+        [Fact]
+        public void DispatcherShowsTheNextNotifierOnceTheDelayPlusTheSmoothingHasPassed()
+        {
+            var notifier = new Notifier();
+            var provider = new NotifierProvider(new Settings(null), new List<INotifier> { notifier },
+                TimeSpan.FromSeconds(1), new CurrentTimeProvider(), TimeSpan.FromMilliseconds(100), this);
+            var dispatcher = new BlockingCollection<Dispatcher>();
+            new Thread(() =>
+            {
+                dispatcher.Add(Dispatcher.CurrentDispatcher);
+                new NotificationDispatcher(Dispatcher.CurrentDispatcher, provider, TimeSpan.FromMilliseconds(100),
+                    TimeSpan.FromSeconds(1), new Settings(null), this).Dispatch();
+                Dispatcher.Run();
+            }).Start();
+
+            try
+            {
+                Assert.True(notifier.Shown.TryTake(out var first, 5000));
+                Assert.True(notifier.Shown.TryTake(out var second, 5000));
+                Assert.InRange(second - first, TimeSpan.FromMilliseconds(1100), TimeSpan.FromMilliseconds(1700));
+            }
+            finally
+            {
+                dispatcher.Take().InvokeShutdown();
+            }
         }
     }
 }

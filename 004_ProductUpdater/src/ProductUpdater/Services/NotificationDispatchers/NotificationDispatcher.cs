@@ -4,9 +4,14 @@ using ProductUpdater.Tools;
 
 namespace ProductUpdater.Services.NotificationDispatchers
 {
-    /// <summary>On the UI thread, after the first delay and then after every delay, shows the next notifier the provider hands out.</summary>
+    /// <summary>
+    /// On the UI thread, after the first delay, shows the next notifier the provider hands out; then waits the delay
+    /// and asks again every sixtieth of it until the provider's own wait (the delay plus a smoothing) has passed.
+    /// </summary>
     public class NotificationDispatcher
     {
+        private const int ChecksPerDelay = 60;
+
         private readonly Dispatcher _dispatcher;
         private readonly INotifierProvider _notifierProvider;
         private readonly TimeSpan _firstDelay;
@@ -29,7 +34,7 @@ namespace ProductUpdater.Services.NotificationDispatchers
             _timer = new DispatcherTimer(DispatcherPriority.Normal, _dispatcher) { Interval = _firstDelay };
             _timer.Tick += (sender, args) =>
             {
-                _timer.Interval = _delayBetweenNotifications;
+                _timer.Interval = TimeSpan.FromTicks(_delayBetweenNotifications.Ticks / ChecksPerDelay);
 
                 var notifier = _notifierProvider.GetNextNotifier();
                 if (notifier == null)
@@ -38,6 +43,7 @@ namespace ProductUpdater.Services.NotificationDispatchers
                 _peephole.WriteLine($"Notify: {notifier.GetType().Name}");
                 notifier.Notify();
                 _notifierProvider.UpdateLastNotificationTime(DateTime.Now);
+                _timer.Interval = _delayBetweenNotifications;
             };
             _timer.Start();
         }
