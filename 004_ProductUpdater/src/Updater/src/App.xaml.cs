@@ -184,6 +184,7 @@ namespace ProductUpdater
             if (fvcApp != null)
             {
                 this.SetupTrayPushNotificationsForFvc(fvcApp, viewModels, userIdGuid, this._analytics, this._settings, this._views, environmentProvider, customHttpClient);
+                this.SetupUnsubscribeOffer(fvcApp, userId, environmentProvider, customHttpClient, peephole);
             }
 
             var delayBetweenNotifications = CalculateDelayBetweenNotifications(viewModels.Count, this._settings);
@@ -220,11 +221,9 @@ namespace ProductUpdater
 
             this._dispatcher = new NotificationDispatcher(this.Dispatcher, provider, firstNotificationDelay, delayBetweenNotifications, this._settings, peephole);
             this._dispatcher.Dispatch();
-
-            this.SetupUnsubscribeOffer(userId, environmentProvider, customHttpClient, peephole);
         }
 
-        private void SetupUnsubscribeOffer(string userId, IEnvironmentProvider environmentProvider, Common.Tools.Web.IHttpClient httpClient, IPeephole peephole)
+        private void SetupUnsubscribeOffer(DravotoApplication fvcApp, string userId, IEnvironmentProvider environmentProvider, Common.Tools.Web.IHttpClient httpClient, IPeephole peephole)
         {
             const string registryPath = @"Software\Dravoto";
             var country = GeoIpDataGetter.Instance.CurrentCountry;
@@ -236,7 +235,7 @@ namespace ProductUpdater
                                 Language = System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName,
                                 ShortAppName = @"Unsubscribe Offer",
                                 Country = country
-                            }, DateTime.Today);
+                            }, fvcApp.InstallationTimestamp.Date);
             var registryHelper = new RegistryHelper();
 
             var unsubscribeOffer = new UnsubscribeOffer(
