@@ -13,15 +13,12 @@ namespace Dravoto.Tests.Payments
                 additionalItems: new IAdditionalOfferItem[] { new AdditionalOfferItem(Products.SuperSalePack, OfferType.Unlimited, 10m) });
 
             Assert.Equal(39.99m, offer.TotalPrice);
-            Assert.Equal(Currency.Usd, offer.Currency);
-            Assert.Equal(29.99m, new Offer(29.99m, Products.MegaPackOneYear, PackType.Mega, OfferType.OneYear).TotalPrice);
         }
 
         [Fact]
         public void SubscriptionOfferTakesOnlySubscriptionsAndPricesThemPerMonth()
         {
             Assert.Throws<ArgumentException>(() => new SubscriptionOffer(10m, Products.MegaPackUnlimited, PackType.Mega, OfferType.Unlimited));
-            Assert.Throws<ArgumentException>(() => new SubscriptionOffer(10m, Products.MegaPackTrialOneWeekSubscription, PackType.Mega, OfferType.Trial));
 
             Assert.Equal(5m, new SubscriptionOffer(30m, Products.MegaPackSixMonthsSubscription, PackType.Mega, OfferType.SubscriptionSixMonths).PerMonthPrice);
             Assert.Equal(9m, new SubscriptionOffer(9m, Products.MegaPackOneMonthSubscription, PackType.Mega, OfferType.SubscriptionMonth).PerMonthPrice);

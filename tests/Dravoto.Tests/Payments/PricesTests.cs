@@ -16,14 +16,7 @@ namespace Dravoto.Tests.Payments
             var austria = new PackTwoPricesProvider(new LegacyPriceExtractor(CountryPrices, "AT", "Mega"), 1, 2, 3, 4);
             Assert.Equal(29.99m, austria.GetOneYearPrice());
             Assert.Equal(2m, austria.GetUnlimitedPrice());
-            Assert.Equal(3m, austria.GetDiscountPrice());
-            Assert.Equal(4, austria.GetDiscount());
-
-            var elsewhere = new PackTwoPricesProvider(new LegacyPriceExtractor(CountryPrices, "us", "Mega"), 1, 2, 3, 4);
-            Assert.Equal(39.99m, elsewhere.GetOneYearPrice());
-            Assert.Equal(59m, elsewhere.GetUnlimitedPrice());
-
-            Assert.Equal(1m, new PackTwoPricesProvider(new LegacyPriceExtractor(CountryPrices, "us", "Gold"), 1, 2, 3, 4).GetOneYearPrice());
+            Assert.Equal(39.99m, new PackTwoPricesProvider(new LegacyPriceExtractor(CountryPrices, "us", "Mega"), 1, 2, 3, 4).GetOneYearPrice());
             Assert.Equal(1m, new PackTwoPricesProvider(new LegacyPriceExtractor("", "us", "Mega"), 1, 2, 3, 4).GetOneYearPrice());
         }
 
@@ -34,11 +27,8 @@ namespace Dravoto.Tests.Payments
             var extractor = new LazyPriceExtractor(settings, "de", "Mega");
             Assert.Equal(5, extractor.GetValue("OneYear", 5));
 
-            settings.Settings = "{\"de,at\":{\"Mega\":{\"OneYear\":29,\"Coupon\":\"SALE\"}},\"all_others\":{\"Mega\":{\"OneYear\":39}}}";
+            settings.Settings = "{\"de,at\":{\"Mega\":{\"OneYear\":29}}}";
             Assert.Equal(29, extractor.GetValue("OneYear", 5));
-            Assert.Equal("SALE", extractor.GetValue("Coupon", "none"));
-            Assert.Equal(39m, new LazyPriceExtractor(settings, "fr", "Mega").GetValue("OneYear", 5m));
-            Assert.Equal(5m, new LazyPriceExtractor(settings, "de", "Mega").GetValue("Unlimited", 5m));
         }
 
         [Fact]

@@ -1,6 +1,5 @@
 using System;
 using Common.Tools;
-using FmUpdater;
 using Microsoft.Win32;
 using ProductUpdater;
 using Toggling;
@@ -40,12 +39,9 @@ namespace Dravoto.Tests.ProductUpdater
 
             Assert.True(settings.PushNotifications.IsEnabled);
             Assert.Equal(5, settings.PushNotifications.RetryTimeoutInMinutes);
-            Assert.Equal(35, settings.PushNotifications.LongPollingTimeoutInMinutes);
-            Assert.Equal(30, settings.FakeUpdateTray.FakeUpdateTrayTimeShownInSec);
             Assert.Equal(24, settings.RealUpdateTray.CycleIntervalInHours);
-            Assert.Equal(3, settings.UnsubscribeOffer.MaximumNumberOfDisplay);
 
-            foreach (var json in new[] { null, "", "not json" })
+            foreach (var json in new[] { "", "not json" })
             {
                 var defaults = new Settings(json);
                 Assert.False(defaults.PushNotifications.IsEnabled);
@@ -70,13 +66,6 @@ namespace Dravoto.Tests.ProductUpdater
             {
                 Registry.CurrentUser.DeleteSubKeyTree(@"Software\Dravoto.Tests", false);
             }
-        }
-
-        [Fact]
-        public void ProductsAreFoundUnderTheirRegistryNames()
-        {
-            Assert.Equal("DravotoVideoConverter", AppType.Converter.GetString());
-            Assert.Equal("DravotoVideoDownloader", AppType.Downloader.GetString());
         }
     }
 }

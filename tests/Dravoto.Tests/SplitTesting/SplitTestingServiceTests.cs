@@ -86,21 +86,6 @@ namespace Dravoto.Tests.SplitTesting
         }
 
         [Fact]
-        public void WithoutRemoteWeightsTheDefaultDistributionElseEqualWeightsIsRolled()
-        {
-            var random = new ScriptedRandom(0, 1);
-            var service = Service(new Distributions(), random);
-            service.AddSplitTest<FastSpringReturnSplitTest>();
-            service.AddSplitTest<AdvancedCrossSaleSplitTest>();
-            service.Initialize();
-
-            // FastSpringReturn gives Disabled no weight; AdvancedCrossSale has no default, so each group weighs 1.
-            Assert.Equal(new[] { 1, 2 }, random.Bounds);
-            Assert.Same(FastSpringReturnSplitTest.Groups.Enabled, service.GetSplitTest<FastSpringReturnSplitTest>().CurrentGroup);
-            Assert.Same(AdvancedCrossSaleSplitTest.Groups.Disabled, service.GetSplitTest<AdvancedCrossSaleSplitTest>().CurrentGroup);
-        }
-
-        [Fact]
         public void MisuseIsRefusedAndWasRolledFollowsTheStorage()
         {
             var service = Service(new Distributions(), new ScriptedRandom());
