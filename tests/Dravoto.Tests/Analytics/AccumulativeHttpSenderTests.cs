@@ -1,9 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using Analytics.AnalyticsProperties;
 using Analytics.Common;
 using Newtonsoft.Json.Linq;
@@ -18,7 +20,7 @@ namespace Dravoto.Tests.Analytics
 
         public void Dispose() => File.Delete(_file);
 
-        private static AccumulativeHttpSender Sender(RecordingHandler handler, bool allowed = true, IPersistentStringStorage storage = null) =>
+        private static AccumulativeHttpSender Sender(HttpMessageHandler handler, bool allowed = true, IPersistentStringStorage storage = null) =>
             new AccumulativeHttpSender(new HttpClient(handler), Backend, storage, new UserBehaviour { AllowedSendToServer = allowed, ChunkSize = 2 });
 
         private static string[] Names(RecordedRequest request) =>
@@ -50,7 +52,8 @@ namespace Dravoto.Tests.Analytics
         {
             var handler = new RecordingHandler();
             var storage = new PersistentStringStorage(_file);
-            Sender(handler, allowed: false, storage: storage).Send(new { name = "a" }, sendRightNow: true);
+            using (var sender = Sender(handler, allowed: false, storage: storage))
+                sender.Send(new { name = "a" }, sendRightNow: true);
             storage.Dispose();
 
             Assert.Empty(handler.Requests);
@@ -75,6 +78,27 @@ namespace Dravoto.Tests.Analytics
                 Thread.Sleep(10);
             Assert.Empty(ReadStorage());
             storage.Dispose();
+        }
+
+        [Fact]
+        public void StorageKeepsEventsWhenTheBackendAnswersAnErrorOrTimesOut()
+        {
+            var handlers = new HttpMessageHandler[] { new RecordingHandler(_ => new HttpResponseMessage(HttpStatusCode.InternalServerError)), new TimedOutHandler() };
+            foreach (var handler in handlers)
+            {
+                var storage = new PersistentStringStorage(_file);
+                Sender(handler, storage: storage).Send(new { name = "kept" }, sendRightNow: true);
+                Thread.Sleep(200);
+
+                Assert.Single(ReadStorage());
+                storage.Dispose();
+            }
+        }
+
+        private class TimedOutHandler : HttpMessageHandler
+        {
+            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken) =>
+                Task.FromCanceled<HttpResponseMessage>(new CancellationToken(true));
         }
 
         private string[] ReadStorage()

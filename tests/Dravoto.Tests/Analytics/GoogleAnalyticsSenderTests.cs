@@ -106,6 +106,14 @@ namespace Dravoto.Tests.Analytics
         }
 
         [Fact]
+        public void ExperimentDeterminationReportsAllItsElapsedSeconds()
+        {
+            _sender.Send(new RemoteExperimentDeterminationEvent("determined", TimeSpan.FromSeconds(75)));
+
+            Assert.Equal("75", Assert.Single(_handler.WaitFor(1)).Form["el"]);
+        }
+
+        [Fact]
         public void UnmappedEventReturnsFalse()
         {
             Assert.False(_sender.Send(new ShowPackOfferEvent("Gold")));

@@ -588,7 +588,7 @@ namespace Analytics.Google
                 case (RemoteExperimentDeterminationEvent remoteExperimentDeterminationEvent):
                     SendGoogleAnalyticsEvent(FvdExperimentsTrackingId, ExperimentService,
                         remoteExperimentDeterminationEvent.DeterminationStatus,
-                        remoteExperimentDeterminationEvent.TimerElapsed.Seconds.ToString());
+                        ((int)remoteExperimentDeterminationEvent.TimerElapsed.TotalSeconds).ToString());
                     break;
 
                 case (ShowRemoveBrandingPopupEvent _):

@@ -60,7 +60,7 @@ namespace Analytics.Common
             if (sendSynchronously)
             {
                 var postTask = _httpClient.PostAsync(_analyticsBackendUrl, httpContent);
-                postTask.ContinueWith(HandleSuccessfulSending, TaskContinuationOptions.NotOnFaulted);
+                postTask.ContinueWith(HandleSuccessfulSending, TaskContinuationOptions.OnlyOnRanToCompletion);
 
                 try
                 {
@@ -74,14 +74,17 @@ namespace Analytics.Common
             else
             {
                 var postTask = _httpClient.PostAsync(_analyticsBackendUrl, httpContent);
-                postTask.ContinueWith(HandleErrorMessage, TaskContinuationOptions.OnlyOnFaulted);
-                postTask.ContinueWith(HandleSuccessfulSending, TaskContinuationOptions.NotOnFaulted);
+                postTask.ContinueWith(HandleErrorMessage, TaskContinuationOptions.NotOnRanToCompletion);
+                postTask.ContinueWith(HandleSuccessfulSending, TaskContinuationOptions.OnlyOnRanToCompletion);
             }
         }
 
         private void HandleSuccessfulSending(Task<HttpResponseMessage> httpResponseSender)
         {
-            _persistentStringStorage?.StateSafeRollback();
+            if (httpResponseSender.Result.IsSuccessStatusCode)
+                _persistentStringStorage?.StateSafeRollback();
+            else
+                HandleErrorMessage(httpResponseSender);
         }
 
         private void HandleErrorMessage(Task<HttpResponseMessage> rm)
@@ -91,6 +94,8 @@ namespace Analytics.Common
 
         public void Dispose()
         {
+            if (!_userBehaviour.AllowedSendToServer) return;
+
             lock (_locker)
             {
                 Send(_container, true);
