@@ -11,6 +11,7 @@ namespace Dravoto.Tests.Payments
         [InlineData("6759 6498 2643 8453", CardIssuingNetwork.Maestro, "6759 6498 2643 8453")]
         [InlineData("5555 5555 5555 4444", CardIssuingNetwork.Mastercard, "5555 5555 5555 4444")]
         [InlineData("2221 0012 3412 3456", CardIssuingNetwork.Mastercard, "2221 0012 3412 3456")]
+        [InlineData("2235 0012 3412 3456", CardIssuingNetwork.Mastercard, "2235 0012 3412 3456")]
         [InlineData("3782-822463-10005", CardIssuingNetwork.AmericanExpress, "3782 822463 10005")]
         [InlineData("9999 1234", CardIssuingNetwork.Default, "9999 1234")]
         [InlineData("4111 1111 1111 1111 1111", CardIssuingNetwork.Default, "4111 1111 1111 1111 1111")]

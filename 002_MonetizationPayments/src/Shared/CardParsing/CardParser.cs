@@ -36,7 +36,7 @@ namespace Monetization.Payments.Stripe.CardParsing
                     new Card
                     {
                         Type = CardIssuingNetwork.Mastercard,
-                        IssuingNetworkCardNumberPattern = new Regex(@"^(5[1-5]|677189)|^(222[1-9]|2[3-6]\d{2}|27[0-1]\d|2720)"),
+                        IssuingNetworkCardNumberPattern = new Regex(@"^(5[1-5]|677189)|^(222[1-9]|22[3-9]\d|2[3-6]\d{2}|27[0-1]\d|2720)"),
                         Format = DefaultFormat,
                         Length = new[] { 16 },
                     },                    
