@@ -4,7 +4,7 @@ namespace SplitTesting
 {
     public sealed class SplitTestGroup
     {
-        public static SplitTestGroup None => new SplitTestGroup("None");
+        public static SplitTestGroup None { get; } = new SplitTestGroup("None");
 
         public SplitTestGroup(string groupName)
         {
