@@ -38,13 +38,13 @@ namespace Analytics.AnalyticsProperties
             _analyticsSettingsUri = analyticsSettingsUri;
         }
 
-        public AnalyticsProperties GetAnalyticsProperties(AnalyticsProperties defaulValueProperties)
+        public AnalyticsProperties GetAnalyticsProperties(AnalyticsProperties defaultValueProperties)
         {
-            var properties = defaulValueProperties;
+            var properties = defaultValueProperties;
             try
             {
                 properties = JsonConvert.DeserializeObject<AnalyticsProperties>(
-                                 _client.GetStringAsync(_analyticsSettingsUri).Result) ?? defaulValueProperties;
+                                 _client.GetStringAsync(_analyticsSettingsUri).Result) ?? defaultValueProperties;
             }
             catch (Exception)
             { 

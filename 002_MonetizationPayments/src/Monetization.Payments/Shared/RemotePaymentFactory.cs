@@ -28,7 +28,7 @@ namespace Monetization.Payments.PaymentExperiment
         private readonly IExtendablePaymentParametersBuilder _parametersBuilder;
         private readonly IAnalytics _analytics;
         private readonly HttpClient _httpClient;
-        private readonly IExperimentProvider _paymnetExperimentProvider;
+        private readonly IExperimentProvider _paymentExperimentProvider;
 
         public RemotePaymentFactory(
             string payPalProductId,
@@ -37,7 +37,7 @@ namespace Monetization.Payments.PaymentExperiment
             Guid userGuid,
             string cultureName,
             string country,
-            IExperimentProvider paymnetExperimentProvider,
+            IExperimentProvider paymentExperimentProvider,
             IWebPaymentAnalyticsSender webPaymentAnalyticsSender,
             IEnvironmentProvider environmentProvider,
             IOfferCurrencyProvider currencyProvider,
@@ -51,7 +51,7 @@ namespace Monetization.Payments.PaymentExperiment
             _userGuid = userGuid;
             _cultureName = cultureName;
             _country = country;
-            _paymnetExperimentProvider = paymnetExperimentProvider;
+            _paymentExperimentProvider = paymentExperimentProvider;
             _webPaymentAnalyticsSender = webPaymentAnalyticsSender;
             _environmentProvider = environmentProvider;
             _currencyProvider = currencyProvider;
@@ -71,7 +71,7 @@ namespace Monetization.Payments.PaymentExperiment
 
         public IWebPayment GetCardWebPayment()
         {
-            var paymentExperimentRetriever = new FastSpringPaymentExperimentRetriever(_paymnetExperimentProvider,
+            var paymentExperimentRetriever = new FastSpringPaymentExperimentRetriever(_paymentExperimentProvider,
                 new PaymentLinkExperimentsStorage(new Regedit(Hive.CurrentUser, PaymentByCardExperimentsPath)));
 
             var fastSpringUriProvider = new FastspringUriProvider(_currencyProvider, new Uri(FastspringUriString));

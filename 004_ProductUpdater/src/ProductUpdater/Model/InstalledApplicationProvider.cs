@@ -16,13 +16,13 @@ namespace ProductUpdater.Model
             var updateChecker = new RemoteUpdateChecker(environmentProvider, httpClient);
             var updateDownloader = new UpdateDownloader();
 
-            InstalledApplicatons = Enum.GetValues(typeof(AppType)).Cast<AppType>()
+            InstalledApplications = Enum.GetValues(typeof(AppType)).Cast<AppType>()
                 .Select(appType => new DravotoApplication(appType, registryHelper, updateChecker,
                     new OnlineInstallerUrlProvider(appType, environmentProvider), updateDownloader))
                 .Where(app => app.IsInstalled)
                 .ToList();
         }
 
-        public IReadOnlyList<DravotoApplication> InstalledApplicatons { get; }
+        public IReadOnlyList<DravotoApplication> InstalledApplications { get; }
     }
 }

@@ -163,7 +163,7 @@ namespace ProductUpdater
 
             this.ShowState(peephole, this._settings);
 
-            foreach (var app in installedApplicationProvider.InstalledApplicatons)
+            foreach (var app in installedApplicationProvider.InstalledApplications)
             {
                 if (this.IsInappropriateConfiguration(app.AppType))
                 {
@@ -179,7 +179,7 @@ namespace ProductUpdater
 
             peephole.WriteLine(string.Empty);
 
-            var fvcApp = installedApplicationProvider.InstalledApplicatons.FirstOrDefault(app => app.AppType == AppType.Converter);
+            var fvcApp = installedApplicationProvider.InstalledApplications.FirstOrDefault(app => app.AppType == AppType.Converter);
 
             if (fvcApp != null)
             {

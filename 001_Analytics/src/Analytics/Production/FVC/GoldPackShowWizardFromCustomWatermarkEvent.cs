@@ -4,9 +4,9 @@ namespace Analytics.Events.FVC
 {
     public class GoldPackShowWizardFromCustomWatermarkEvent : IEvent, IWizardSessionId
     {
-        public GoldPackShowWizardFromCustomWatermarkEvent(Guid wiazarSessionId)
+        public GoldPackShowWizardFromCustomWatermarkEvent(Guid wizardSessionId)
         {
-            WizardSessionId = wiazarSessionId;
+            WizardSessionId = wizardSessionId;
         }
 
         public Guid WizardSessionId { get; }
