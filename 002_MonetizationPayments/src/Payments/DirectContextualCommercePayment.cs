@@ -26,7 +26,7 @@ namespace Monetization.Payments
 
         public override string GenerateLink()
         {
-            decimal paymentAmount = Math.Round(Convert.ToDecimal(_paymentAmount, CultureInfo.InvariantCulture), 2);
+            decimal paymentAmount = Math.Round(_paymentAmount, 2);
             CultureInfo dollarDecimalSeparatorCulture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
             dollarDecimalSeparatorCulture.NumberFormat.NumberDecimalSeparator = ".";
             string paymentAmountString = paymentAmount.ToString("0.##", dollarDecimalSeparatorCulture);
@@ -36,7 +36,7 @@ namespace Monetization.Payments
             byte[] referrerBytes = Encoding.UTF8.GetBytes(referrerString);
             _referrer = Convert.ToBase64String(referrerBytes);
 
-            PaymentQueryParametersModel comparisonPaymentQueryParametersModel = new PaymentQueryParametersModel()
+            PaymentQueryParametersModel paymentQueryParametersModel = new PaymentQueryParametersModel()
             {
                 Price = paymentAmountString,
                 Referrer = _referrer,
@@ -44,7 +44,7 @@ namespace Monetization.Payments
                 Country = _country
             };
 
-            return _uriProvider.ProvideUri(comparisonPaymentQueryParametersModel).AbsoluteUri;
+            return _uriProvider.ProvideUri(paymentQueryParametersModel).AbsoluteUri;
         }
     }
 }

@@ -55,7 +55,7 @@ namespace Monetization.Payments
 
         public override string GenerateLink()
         {
-            var totalPrice = Convert.ToInt32(Math.Round(Convert.ToDecimal(_price), 2)*100);
+            var totalPrice = Convert.ToInt32(Math.Round(_price, 2)*100);
 
             var link = new StringBuilder(_url + _urlEnd);
             link.Append("?");

@@ -7,7 +7,7 @@ namespace Monetization.Payments
         private readonly decimal _defaultOneYearPrice;
         private readonly decimal _defaultUnlimitedPrice;
         private readonly decimal _defaultDiscountPrice;
-        private readonly decimal _defaultDiscount;
+        private readonly int _defaultDiscount;
         private readonly IPriceExtractor _priceExtractor;
 
         private const string UnlimitedPriceKey = "Unlimited";
@@ -41,7 +41,7 @@ namespace Monetization.Payments
 
         public int GetDiscount()
         {
-            return _priceExtractor.GetValue(Discount, (int)_defaultDiscount);
+            return _priceExtractor.GetValue(Discount, _defaultDiscount);
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Analytics.Events.FVC;
@@ -68,7 +67,7 @@ namespace Monetization.Payments
             _analytics.HandleEvent(new DefaultCardPaymentLinkGeneratedEvent());
             _parametersBuilder.AppendExperimentInfo(new PaymentExperimentInfo(_productName, "Default_link"));
 
-            var amount = Convert.ToInt32(Math.Round(Convert.ToDecimal(_paymentAmount, CultureInfo.InvariantCulture), 2) * 100m).ToString();
+            var amount = Convert.ToInt32(Math.Round(_paymentAmount, 2) * 100m).ToString();
             var model = new PaymentQueryParametersModel
             {
                 Price = amount, 

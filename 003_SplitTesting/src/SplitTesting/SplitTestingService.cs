@@ -77,8 +77,7 @@ namespace SplitTesting
 
         public bool WasRolled<T>() where T: class, ISplitTest, new()
         {
-            var tmp = (ISplitTest)Activator.CreateInstance(typeof(T));
-            return _storage.ValueExists(tmp.StorageKey);
+            return _storage.ValueExists(new T().StorageKey);
         }
 
         public void Initialize()

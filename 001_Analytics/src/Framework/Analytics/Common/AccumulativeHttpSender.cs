@@ -79,15 +79,15 @@ namespace Analytics.Common
             }
         }
 
-        private void HandleSuccessfulSending(Task<HttpResponseMessage> httpResponseSender)
+        private void HandleSuccessfulSending(Task<HttpResponseMessage> postTask)
         {
-            if (httpResponseSender.Result.IsSuccessStatusCode)
+            if (postTask.Result.IsSuccessStatusCode)
                 _persistentStringStorage?.StateSafeRollback();
             else
-                HandleErrorMessage(httpResponseSender);
+                HandleErrorMessage(postTask);
         }
 
-        private void HandleErrorMessage(Task<HttpResponseMessage> rm)
+        private void HandleErrorMessage(Task<HttpResponseMessage> postTask)
         {
             _persistentStringStorage?.StateSafeCommit();
         }
