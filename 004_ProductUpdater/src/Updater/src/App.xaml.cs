@@ -50,7 +50,6 @@ namespace ProductUpdater
 
         private static RavenClient _ravenClient;
 
-        #region InitializeConfigToggles
         private static void InitializeConfigToggles()
         {
             Configuration.Add(new Toggling.FreeFvdConfigToggle(false));
@@ -58,9 +57,7 @@ namespace ProductUpdater
             Configuration.Add(new Toggling.GrowthTeamConfigToggle(false));
             Configuration.Add(new Toggling.SendCrashesConfigToggle(false));
         }
-        #endregion
 
-        #region IsDotNet45OrHigherInstalled
         private static bool IsDotNet45OrHigherInstalled()
         {
 			using (var key = Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, Microsoft.Win32.RegistryView.Registry32)
@@ -69,25 +66,20 @@ namespace ProductUpdater
                 return (key?.GetValue("Release") != null);
             }
         }
-        #endregion
 
-        #region InitializeIncompleteFeatures
         private static void InitializeIncompleteFeatures()
         {
             Toggling.IncompleteFeatures.Add(new ProductUpdaterPeepholeFeature());
             Toggling.IncompleteFeatures.Add(new SpecificCountryFeature());
             Toggling.IncompleteFeatures.Add(new SpecificLocalizationFeature());
         }
-        #endregion
 
-        #region App_OnStartup
         public void App_OnStartup(object sender, StartupEventArgs args)
         {
             this.InitSentryClient();
             AppDomain.CurrentDomain.UnhandledException += CurrentDomainUnhandledException;
             this.SetupProductUpdater();
         }
-        #endregion
 
         [HandleProcessCorruptedStateExceptions]
         public static void CurrentDomainUnhandledException(object sender, UnhandledExceptionEventArgs args)
@@ -110,9 +102,9 @@ namespace ProductUpdater
             InitializeIncompleteFeatures();
             InitializeConfigToggles();
 
-            var createCurrentUserKey = new Regedit(Hive.CurrentUser, @"SOFTWARE\Dravoto");
+            var currentUserKey = new Regedit(Hive.CurrentUser, @"SOFTWARE\Dravoto");
 
-            var environmentProvider = new EnvironmentProvider(createCurrentUserKey);
+            var environmentProvider = new EnvironmentProvider(currentUserKey);
 
             List<INotifier> viewModels = new List<INotifier>();
 
@@ -154,7 +146,7 @@ namespace ProductUpdater
             
             var userIdGuid = this.GetUserId();
             var userId = userIdGuid.ToString("D");
-            var googleAnalyticsClientId = this.GetSiteUserId(userId, environmentProvider, createCurrentUserKey, peephole);
+            var googleAnalyticsClientId = this.GetSiteUserId(userId, environmentProvider, currentUserKey, peephole);
             this.InitializeAnalytics(googleAnalyticsClientId, userId, environmentProvider);
 
             var installedApplicationProvider = new InstalledApplicationProvider(environmentProvider, customHttpClient);
@@ -290,9 +282,9 @@ namespace ProductUpdater
             {
                 try
                 {
-                    using (var clientHttpRequestService = new HttpClient())
+                    using (var httpClient = new HttpClient())
                     {
-                        dynamic obj = JObject.Parse(clientHttpRequestService.GetStringAsync(url).Result);
+                        dynamic obj = JObject.Parse(httpClient.GetStringAsync(url).Result);
 
                         return (string)obj.siteUserId;
                     }
@@ -320,11 +312,11 @@ namespace ProductUpdater
 
                     if (regedit.KeyExists(@"SiteUserId"))
                     {
-                        string gaIdFromRegeditFoundComputer = regedit.GetValue("SiteUserId", string.Empty);
+                        string storedSiteUserId = regedit.GetValue("SiteUserId", string.Empty);
 
-                        peephole.WriteLine($"Success. SiteUserId: {gaIdFromRegeditFoundComputer}");
+                        peephole.WriteLine($"Success. SiteUserId: {storedSiteUserId}");
                         
-                        return gaIdFromRegeditFoundComputer;
+                        return storedSiteUserId;
                     }
 
                     string getSiteUserIdRequest = environmentProvider.GetEnvironment() == ApplicationEnvironment.Live
@@ -333,14 +325,14 @@ namespace ProductUpdater
 
                     peephole.WriteLine(@"Trying to get SiteUserId from backend.");
 
-                    string gaIdFromServerGotForComputer = this.MakeSiteIdRequests(getSiteUserIdRequest, 3, TimeSpan.FromSeconds(3));
+                    string siteUserIdFromServer = this.MakeSiteIdRequests(getSiteUserIdRequest, 3, TimeSpan.FromSeconds(3));
 
-                    regedit.SetValue(@"SiteUserId", gaIdFromServerGotForComputer);
+                    regedit.SetValue(@"SiteUserId", siteUserIdFromServer);
 
-                    peephole.WriteLine($"Success. SiteUserId: {gaIdFromServerGotForComputer}");
+                    peephole.WriteLine($"Success. SiteUserId: {siteUserIdFromServer}");
                     sender.Send(new SiteIdMappedEvent(true));
 
-                    return gaIdFromServerGotForComputer;
+                    return siteUserIdFromServer;
                 }
             }
             catch (Exception)
@@ -372,7 +364,6 @@ namespace ProductUpdater
             return new ProductActivationDetectorComposition(new IProductActivationDetector[] { fvcChecker, fvdChecker });
         }
 
-        #region InitSentryClient
         private void InitSentryClient()
         {
             try
@@ -403,9 +394,7 @@ namespace ProductUpdater
                 _ravenClient.Release = GetProductUpdaterVersionString();
             }
         }
-        #endregion
 
-        #region IsInappropriateConfiguration
         private bool IsInappropriateConfiguration(AppType appType)
         {
             bool isFreeMode = Configuration.IsEnabled<Toggling.FreeFvdConfigToggle>() ||
@@ -427,7 +416,6 @@ namespace ProductUpdater
 
             return false;
         }
-        #endregion
 
         private void SetupTrayPushNotificationsForFvc(DravotoApplication fvcApp, IList<INotifier> viewModels, Guid userId, IAnalytics analytics, Settings settings, IList<object> views, IEnvironmentProvider environmentProvider, Common.Tools.Web.IHttpClient httpClient)
         {
@@ -481,9 +469,7 @@ namespace ProductUpdater
             var cycleInterval = TimeSpan.FromHours(settings.RealUpdateTray.CycleIntervalInHours).Add(TimeSpan.FromTicks(1));
 
             var totalTicks = cycleInterval.Ticks / Math.Max(1, notifiersCount);
-            var delayBetweenShowings = TimeSpan.FromTicks(totalTicks);
-
-            return delayBetweenShowings;
+            return TimeSpan.FromTicks(totalTicks);
         }
 
         private string GetSettingsJson() => new SettingsRetriever(_ravenClient).GetSettings(this.GetSettingsUrl());
@@ -497,7 +483,7 @@ namespace ProductUpdater
 
         private static string GetProductUpdaterVersionString() => System.Reflection.Assembly.GetEntryAssembly().GetName().Version.ToString(3);
 
-        private void ShowState(Peephole pepPeephole, object target, string prefix = null)
+        private void ShowState(Peephole peephole, object target, string prefix = null)
         {
             if (prefix == null)
             {
@@ -510,12 +496,12 @@ namespace ProductUpdater
 
                 if (propValue.GetType().IsClass)
                 {
-                    pepPeephole.WriteLine($"{prefix}{t.Name}:");
-                    this.ShowState(pepPeephole, propValue, $"{prefix}\t");
+                    peephole.WriteLine($"{prefix}{t.Name}:");
+                    this.ShowState(peephole, propValue, $"{prefix}\t");
                 }
                 else
                 {
-                    pepPeephole.WriteLine($"{prefix}{t.Name}:{propValue}");
+                    peephole.WriteLine($"{prefix}{t.Name}:{propValue}");
                 }
             });
         }
