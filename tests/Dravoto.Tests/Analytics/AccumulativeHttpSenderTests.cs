@@ -95,6 +95,31 @@ namespace Dravoto.Tests.Analytics
             }
         }
 
+        [Fact]
+        public void EventsStoredWhileABatchIsOnItsWayStayStoredOnceItIsDelivered()
+        {
+            var handler = new HeldHandler();
+            var storage = new PersistentStringStorage(_file);
+            var sender = Sender(handler, storage: storage);
+            sender.Send(new { name = "sent" }, sendRightNow: true);
+            sender.Send(new { name = "later" });
+            handler.Answer.SetResult(new HttpResponseMessage(HttpStatusCode.OK));
+
+            var deadline = DateTime.UtcNow.AddSeconds(5);
+            while (ReadStorage().Length != 1 && DateTime.UtcNow < deadline)
+                Thread.Sleep(10);
+            var line = Assert.Single(ReadStorage());
+            Assert.Equal("{\"name\":\"later\"}", Encoding.UTF8.GetString(Convert.FromBase64String(line)));
+            storage.Dispose();
+        }
+
+        private class HeldHandler : HttpMessageHandler
+        {
+            public readonly TaskCompletionSource<HttpResponseMessage> Answer = new TaskCompletionSource<HttpResponseMessage>();
+
+            protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken) => Answer.Task;
+        }
+
         private class TimedOutHandler : HttpMessageHandler
         {
             protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken) =>

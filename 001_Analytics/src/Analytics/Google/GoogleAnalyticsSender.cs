@@ -993,6 +993,7 @@ namespace Analytics.Google
             if (string.IsNullOrEmpty(SeamlessClientId))
             {
                 _seamlessEventsQueue.Enqueue(seamlessEventInfo);
+                if (!string.IsNullOrEmpty(SeamlessClientId)) SendSeamlessEventsQueue();
                 return;
             }
 

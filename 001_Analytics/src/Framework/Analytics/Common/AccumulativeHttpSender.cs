@@ -81,15 +81,22 @@ namespace Analytics.Common
 
         private void HandleSuccessfulSending(Task<HttpResponseMessage> postTask)
         {
-            if (postTask.Result.IsSuccessStatusCode)
-                _persistentStringStorage?.StateSafeRollback();
-            else
-                HandleErrorMessage(postTask);
+            lock (_locker)
+            {
+                if (postTask.Result.IsSuccessStatusCode)
+                {
+                    _persistentStringStorage?.StateSafeRollback();
+                    _container.ForEach(content => _persistentStringStorage?.StateSafeAppend(JsonConvert.SerializeObject(content)));
+                }
+                else
+                    HandleErrorMessage(postTask);
+            }
         }
 
         private void HandleErrorMessage(Task<HttpResponseMessage> postTask)
         {
-            _persistentStringStorage?.StateSafeCommit();
+            lock (_locker)
+                _persistentStringStorage?.StateSafeCommit();
         }
 
         public void Dispose()
