@@ -17,6 +17,7 @@ namespace Monetization.Payments
     {
         private readonly string UrlBase = "https://payments.example/api/PaymentUrl?api_version=2&price={0}&country={1}&custom={2}&product_name={3}&currency={4}";
         private readonly string UrlBaseStaging = "https://staging-payments.example/api/PaymentUrl?api_version=2&price={0}&country={1}&custom={2}&product_name={3}&currency={4}";
+        private static readonly HttpClient DefaultHttpClient = new HttpClient(new ProgramIdentificatorHandler());
         private readonly string _productId;
         private readonly decimal _paymentAmount;
         private readonly string _cultureInfo;
@@ -104,7 +105,7 @@ namespace Monetization.Payments
             var result = string.Empty;
             try
             {
-                result = (_httpClient ?? new HttpClient(new ProgramIdentificatorHandler())).GetStringAsync(accessRequest).Result;
+                result = (_httpClient ?? DefaultHttpClient).GetStringAsync(accessRequest).Result;
             }
             catch (Exception e)
             {

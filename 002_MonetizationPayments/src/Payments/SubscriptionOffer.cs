@@ -75,7 +75,7 @@ namespace Monetization.Payments
 
         public IAdditionalOfferItem[] AdditionalItems { get; }
 
-        private int GetSubscriptionDurationInMonths()
+        private decimal GetSubscriptionDurationInMonths()
         {
             if (IncompleteFeatures.IsEnabled<LifetimePaymentAfterWeekIncompleteFeature>())
             {
@@ -84,7 +84,7 @@ namespace Monetization.Payments
                     case OfferType.Trial:
                         return 1;
                     case OfferType.SubscriptionWeek:
-                        return 1;
+                        return 12m / 52;
                     case OfferType.SubscriptionMonth:
                         return 1;
                     case OfferType.SubscriptionSixMonths:
@@ -98,7 +98,7 @@ namespace Monetization.Payments
                 switch (Type)
                 {
                     case OfferType.SubscriptionWeek:
-                        return 1;
+                        return 12m / 52;
                     case OfferType.SubscriptionMonth:
                         return 1;
                     case OfferType.SubscriptionSixMonths:

@@ -22,6 +22,7 @@ namespace Dravoto.Tests.Payments
 
             Assert.Equal(5m, new SubscriptionOffer(30m, Products.MegaPackSixMonthsSubscription, PackType.Mega, OfferType.SubscriptionSixMonths).PerMonthPrice);
             Assert.Equal(9m, new SubscriptionOffer(9m, Products.MegaPackOneMonthSubscription, PackType.Mega, OfferType.SubscriptionMonth).PerMonthPrice);
+            Assert.Equal(43.33m, Math.Round(new SubscriptionOffer(10m, Products.MegaPackOneMonthSubscription, PackType.Mega, OfferType.SubscriptionWeek).PerMonthPrice, 2));
         }
 
         [Fact]

@@ -26,9 +26,9 @@ namespace Dravoto.Tests.Payments
                 new RemotePaymentExperimentProvider(_caller, client), _caller, _caller, _caller, _caller, _caller, client);
         }
 
-        private static HttpResponseMessage Experiment(string variant)
+        private static HttpResponseMessage Experiment(string variant, HttpStatusCode status = HttpStatusCode.MovedPermanently)
         {
-            var response = new HttpResponseMessage(HttpStatusCode.MovedPermanently);
+            var response = new HttpResponseMessage(status);
             response.Headers.Add("X-Experiment", variant);
             response.Headers.Location = new Uri($"https://pay.example/{variant}");
             return response;
@@ -51,6 +51,9 @@ namespace Dravoto.Tests.Payments
                 Assert.Equal("B", key.GetValue("megapack"));
             Assert.All(_caller.Experiments, e => Assert.Equal("megapack/B", $"{e.ProductName}/{e.Variant}"));
             Assert.Empty(_caller.Events);
+
+            var temporarilyRedirected = Factory(new RecordingHandler(_ => Experiment("C", HttpStatusCode.Redirect)));
+            Assert.Equal("https://pay.example/C", temporarilyRedirected.GetCardWebPayment().GenerateLink());
         }
 
         [Fact]
@@ -59,7 +62,7 @@ namespace Dravoto.Tests.Payments
             var link = Factory(new RecordingHandler(_ => throw new HttpRequestException("offline"))).GetCardWebPayment().GenerateLink();
 
             Assert.StartsWith("https://sites.fastspring.com/obsania/product/megapack?tags=total%3D1999%2Ctotal_eur%3D1999&referrer=", link);
-            Assert.EndsWith("&currency=EUR", link);
+            Assert.EndsWith("%3D&currency=EUR", link);
             Assert.IsType<DefaultCardPaymentLinkGeneratedEvent>(Assert.Single(_caller.Events));
             Assert.Equal("megapack/Default_link", $"{_caller.Experiments.Single().ProductName}/{_caller.Experiments.Single().Variant}");
         }

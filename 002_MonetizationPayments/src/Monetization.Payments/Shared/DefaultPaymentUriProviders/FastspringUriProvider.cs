@@ -32,7 +32,7 @@ namespace Monetization.Payments.DefaultPaymentUriProviders
 
             if (!string.IsNullOrEmpty(queryParameters.Referrer))
             {
-                queryDict["referrer"] = queryParameters.Referrer;
+                queryDict["referrer"] = HttpUtility.UrlEncode(queryParameters.Referrer);
             }
 
             if(currency == Currency.Euro)

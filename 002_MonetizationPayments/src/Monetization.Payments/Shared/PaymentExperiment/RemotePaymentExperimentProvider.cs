@@ -32,13 +32,13 @@ namespace Monetization.Payments.PaymentExperiment
                 $"&paymentButton={paymentButton}" +
                 $"&price={paymentAmount.ToString(CultureInfo.InvariantCulture)}" +
                 $"&country={country}" +
-                $"&referrer={referrer}";
+                $"&referrer={WebUtility.UrlEncode(referrer)}";
 
             AddExperimentHeader(experimentValue);
             var response = _httpClient.GetAsync(requestPath).Result;
 
             if (response.StatusCode != HttpStatusCode.MovedPermanently
-                && response.StatusCode != HttpStatusCode.MovedPermanently)
+                && response.StatusCode != HttpStatusCode.Redirect)
             {
                 return new PaymentExperiment(string.Empty, string.Empty);
             }
