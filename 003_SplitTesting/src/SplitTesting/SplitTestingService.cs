@@ -143,7 +143,7 @@ namespace SplitTesting
             }
             else
             {
-                if(_storage.ValueExists(splitTest.StorageKey))
+                if(_storage.ValueExists(splitTest.StorageKey) && splitTest.TestGroups.Any(x => x.GroupName == _storage.Load(splitTest.StorageKey)))
                     currentGroup = splitTest.TestGroups.FirstOrDefault(x => x.GroupName == _storage.Load(splitTest.StorageKey));
                 else
                 {

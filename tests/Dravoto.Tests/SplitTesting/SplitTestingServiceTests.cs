@@ -63,6 +63,17 @@ namespace Dravoto.Tests.SplitTesting
         }
 
         [Fact]
+        public void StoredGroupThatNoLongerExistsIsRolledAgain()
+        {
+            _storage.Save("advancedCrossSale", "Renamed");
+            var service = Service(new Distributions(), new ScriptedRandom(0));
+            service.AddSplitTest<AdvancedCrossSaleSplitTest>();
+            service.Initialize();
+
+            Assert.Equal(service.GetSplitTest<AdvancedCrossSaleSplitTest>().CurrentGroup.GroupName, _storage.Load("advancedCrossSale"));
+        }
+
+        [Fact]
         public void FirstRollFollowsRemoteWeightsAndIsSaved()
         {
             var distributions = new Distributions(new Distribution("AdvancedCrossSale", "", new Variant("Enabled", 1), new Variant("Disabled", 3), new Variant("Unknown", 5)));
