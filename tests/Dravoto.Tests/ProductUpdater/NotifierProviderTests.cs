@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Threading;
 using ProductUpdater;
 using ProductUpdater.Services;
@@ -90,6 +91,32 @@ namespace Dravoto.Tests.ProductUpdater
             {
                 dispatcher.Take().InvokeShutdown();
             }
+        }
+
+        private class RaisingContext : SynchronizationContext
+        {
+            public readonly TaskCompletionSource<Exception> Raised = new TaskCompletionSource<Exception>();
+
+            public override void Post(SendOrPostCallback callback, object state) =>
+                Task.Run(() => { try { callback(state); } catch (Exception e) { Raised.TrySetResult(e); } });
+        }
+
+        [Fact]
+        public void AFailedUpdateDownloadIsRaisedOnTheCallersContext()
+        {
+            var context = new RaisingContext();
+            var previous = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(context);
+            try
+            {
+                new UpdateDownloader().Download(new Uri("http://localhost:1/ConverterSetup.exe"), "ConverterSetup.exe", "tray");
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(previous);
+            }
+
+            Assert.True(context.Raised.Task.Wait(TimeSpan.FromSeconds(10)));
         }
     }
 }

@@ -7,14 +7,14 @@ using Common.Tools.Web;
 
 namespace ProductUpdater.Services
 {
-    /// <summary>Downloads the online installer into the temporary folder and starts it.</summary>
+    /// <summary>Downloads the online installer into the temporary folder and starts it; a failure is raised on the caller's context.</summary>
     public class UpdateDownloader : IUpdateDownloader
     {
         private readonly HttpClient _httpClient = new HttpClient(new ProgramIdentificatorHandler());
 
-        public void Download(Uri onlineInstallerUrl, string localName, string updateType)
+        public async void Download(Uri onlineInstallerUrl, string localName, string updateType)
         {
-            Task.Run(async () =>
+            await Task.Run(async () =>
             {
                 var localPath = Path.Combine(Path.GetTempPath(), localName);
                 File.WriteAllBytes(localPath, await _httpClient.GetByteArrayAsync(onlineInstallerUrl));
